@@ -70,9 +70,6 @@ public partial class RobotArmAgent : Agent
     /// Continuous actions 0-5: rotation angles for [shoulder0, shoulder1, elbow0, elbow1, wrist0, end joint]
     public override void OnActionReceived(ActionBuffers vectorAction)
     {
-        // Distance is measured before the joints are rotated, so the shaping and goal rewards
-        // below judge the pose left by the previous action, not this one.
-        float distanceFromTarget = Vector3.Distance(target.transform.position, endJoint.transform.position);
         // Each action value is used directly as degrees about a fixed local axis, replacing the
         // pose rather than adding to it.
         S0.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[0], new Vector3(0, 0, 1));
@@ -81,6 +78,7 @@ public partial class RobotArmAgent : Agent
         E1.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[3], new Vector3(0, 0, 1));
         W0.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[4], new Vector3(0, 0, 1));
         endJoint.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[5], new Vector3(1, 0, 0));
+        float distanceFromTarget = Vector3.Distance(target.transform.position, endJoint.transform.position);
 
         // This penalty stacks with the shaping reward, so one step out of range nets -4.5 or -5.5.
         if (endJoint.transform.position.y < -6f || endJoint.transform.position.y > 10f)
