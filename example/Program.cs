@@ -30,9 +30,9 @@ public static class Program
     public static void Main()
     {
         RobotArmAgent agent = Build();
+        agent.Initialize();
         for (string line = ""; line != null;)
         {
-            agent.Initialize();
             agent.OnEpisodeBegin();
             Vector3 target = agent.target.transform.position;
             Console.WriteLine($"episode, target at {target.x} {target.y} {target.z}");

@@ -33,6 +33,7 @@ public partial class RobotArmAgent : Agent
 
     public override void OnEpisodeBegin()
     {
+        Initialize();
         // reset the robot parts rotation
         S0.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
         S1.transform.localRotation = Quaternion.Euler(new Vector3(-90, 82.2f, 127.73f));
@@ -71,13 +72,13 @@ public partial class RobotArmAgent : Agent
     public override void OnActionReceived(ActionBuffers vectorAction)
     {
         // Each action value is used directly as degrees about a fixed local axis, replacing the
-        // pose rather than adding to it.
-        S0.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[0], new Vector3(0, 0, 1));
-        S1.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[1], new Vector3(0, 0, 1));
-        E0.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[2], new Vector3(0, 1, 0));
-        E1.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[3], new Vector3(0, 0, 1));
-        W0.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[4], new Vector3(0, 0, 1));
-        endJoint.transform.localRotation = Quaternion.AngleAxis(vectorAction.ContinuousActions[5], new Vector3(1, 0, 0));
+        // pose with itself turned by that angle, so the turns add up from the rest pose.
+        S0.transform.localRotation *= Quaternion.AngleAxis(vectorAction.ContinuousActions[0], new Vector3(0, 0, 1));
+        S1.transform.localRotation *= Quaternion.AngleAxis(vectorAction.ContinuousActions[1], new Vector3(0, 0, 1));
+        E0.transform.localRotation *= Quaternion.AngleAxis(vectorAction.ContinuousActions[2], new Vector3(0, 1, 0));
+        E1.transform.localRotation *= Quaternion.AngleAxis(vectorAction.ContinuousActions[3], new Vector3(0, 0, 1));
+        W0.transform.localRotation *= Quaternion.AngleAxis(vectorAction.ContinuousActions[4], new Vector3(0, 0, 1));
+        endJoint.transform.localRotation *= Quaternion.AngleAxis(vectorAction.ContinuousActions[5], new Vector3(1, 0, 0));
         float distanceFromTarget = Vector3.Distance(target.transform.position, endJoint.transform.position);
 
         // This penalty stacks with the shaping reward, so one step out of range nets -4.5 or -5.5.
@@ -104,5 +105,9 @@ public partial class RobotArmAgent : Agent
         }
 
         previousDistance = distanceFromTarget;
+        if (goal)
+        {
+            EndEpisode();
+        }
     }
 }

@@ -12,6 +12,7 @@ namespace Unity.MLAgents
         public virtual void OnActionReceived(Actuators.ActionBuffers actions) { }
         public void AddReward(float reward) => cumulativeReward += reward;
         public float GetCumulativeReward() => cumulativeReward;
+        public void EndEpisode() => OnEpisodeBegin();
     }
 }
 

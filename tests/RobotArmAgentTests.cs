@@ -30,7 +30,8 @@ public class RobotArmAgentTests
     [Fact]
     public void ObservesJointsOffsetAndDistance()
     {
-        Step(0, 90, 0, 0, 0, 0); // hand at (-1.2, 0.3, 0), target at (0.2, 0.7, 0.5)
+        Step(0, 45, 0, 0, 0, 0);
+        Step(0, 45, 0, 0, 0, 0); // hand at (-1.2, 0.3, 0), target at (0.2, 0.7, 0.5)
         VectorSensor sensor = new VectorSensor();
         agent.CollectObservations(sensor);
         Assert.Equal(new[] { 0, 0, 0.707f, 0, 0.707f, -1.4f, -0.4f, -0.5f, 1.539f }, sensor.Observations.Select(o => MathF.Round(o, 3)));
@@ -40,11 +41,12 @@ public class RobotArmAgentTests
     public void RewardsFollowTheRules()
     {
         Assert.Equal(0.5f, Step(0, 90, 0, 0, 0, 0));
+        Assert.Equal(-0.5f, Step(0, 0, 0, 0, 0, 0));
         agent.target.transform.localPosition = new Vector3(0, 1.45f, 0);
-        Assert.Equal(5.5f, Step(0, 0, 0, 0, 0, 0));
-        Assert.Equal(-0.5f, Step(0, 90, 0, 0, 0, 0));
+        Assert.Equal(5.5f, Step(0, -90, 0, 0, 0, 0));
+        Assert.Equal(0.5f, Step(0, 0, 0, 0, 0, 0)); // a new episode
         agent.S0.transform.localPosition = new Vector3(0, 20, 0);
-        Assert.Equal(-5.5f, Step(0, 90, 0, 0, 0, 0));
+        Assert.Equal(-5.5f, Step(0, 0, 0, 0, 0, 0));
     }
 
     [Fact]
@@ -55,7 +57,6 @@ public class RobotArmAgentTests
         Assert.Equal(start, agent.target.transform.position);
         agent.target.transform.localPosition = new Vector3(0, 1.5f, 0);
         Step(0, 0, 0, 0, 0, 0);
-        agent.Initialize();
         Vector3 moved = agent.target.transform.position;
         Assert.InRange(moved.x, -0.4f, 0.4f);
         Assert.Equal(0.7f, moved.y);
